@@ -20,10 +20,10 @@ public class CanvasOrderScreen : MonoBehaviour
             // One ingredient per line.
             orderString += str + "\n";
         }
-       // Each pattern includes the newline, so every bun and cooked patty line is removed from the
+       // Each pattern includes the newline, so every bun and patty line is removed from the
        // display.
        string orderString2= orderString.Replace("bottombun\n", "");
-        string orderString3 = orderString2.Replace("pattycooked\n", "");
+        string orderString3 = orderString2.Replace("patty\n", "");
         string orderString4 = orderString3.Replace("topbun\n", "");
         orderText.text = orderString4;
     }
