@@ -14,6 +14,7 @@ public class SliceFood : MonoBehaviour
 
     void Start()
     {
+        SetDegree(degree);
     }
 
     /// <summary>
