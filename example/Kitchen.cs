@@ -276,8 +276,9 @@ public static class Kitchen
             Text text = go.GetComponent<Text>();
             if (tmp != null || text != null && text.enabled)
             {
-                string shown = (tmp != null ? tmp.text : text.text + " (" + text.color + ")") ?? "";
-                lines.Add(go.name + ":" + (shown.Contains('\n') ? "\n  " + shown.TrimEnd('\n').Replace("\n", "\n  ") : " " + shown));
+                string shown = (tmp != null ? tmp.text : text.text) ?? "";
+                string color = tmp == null && !text.color.Equals(Color.white) ? " (" + text.color + ")" : "";
+                lines.Add(go.name + color + ":" + (shown.Contains('\n') ? "\n  " + shown.TrimEnd('\n').Replace("\n", "\n  ") : " " + shown));
             }
             AudioSource audio = go.GetComponent<AudioSource>();
             if (audio != null && audio.isPlaying)

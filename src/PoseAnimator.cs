@@ -18,6 +18,7 @@ public class PoseAnimator : MonoBehaviour
      void Start()
     {
         SetPose(1);
+        isMoving = true;
     }
 
      void Update()
@@ -28,7 +29,7 @@ public class PoseAnimator : MonoBehaviour
             // With moveTime 1 and timer 0.25, t is 0.25, a quarter of the way between the two
             // poses.
             float t = Mathf.Clamp01(timer / moveTime);
-            Vector3 newPos = Vector3.Lerp(GetPose(currentPose).transform.position, GetPose(currentPose + 1).transform.position, t);
+            Vector3 newPos = Vector3.Lerp(GetPose(currentPose).transform.position, GetPose(currentPose % 3 + 1).transform.position, t);
             transform.position = newPos;
 
             if (timer >= moveTime)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class rathole : MonoBehaviour
 {
-    public string foodTag = "food";
+    public string foodTag = "Food";
     public string preparedFoodTag = "PreparedFood";
     public string sliceableFoodTag = "SliceableFood";
     public float destroyTimer = .5f;

@@ -189,13 +189,7 @@ namespace UnityEngine
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
         public static Color white => new Color(1, 1, 1);
 
-        public override string ToString()
-        {
-            if (Equals(green)) return "green";
-            if (Equals(red)) return "red";
-            if (Equals(gray)) return "gray";
-            if (Equals(white)) return "white";
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
-        }
+        public override string ToString() => Equals(green) ? "green" : Equals(red) ? "red" : Equals(gray) ? "gray"
+            : string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
     }
 }
