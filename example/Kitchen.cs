@@ -186,9 +186,9 @@ public static class Kitchen
         {
             return Command(words);
         }
-        catch (System.Exception e) when (e is KeyNotFoundException || e is System.FormatException || e is System.ArgumentException)
+        catch (System.Exception e)
         {
-            return e.Message;
+            return "cannot: " + e.Message;
         }
     }
 

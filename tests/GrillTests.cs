@@ -64,7 +64,7 @@ public class GrillTests : KitchenTest
         Assert.Empty(Holder.currentOrder);
         Assert.Contains("OrderScreen: \n", Run("show") + "\n");
         Run("wait 1");
-        Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("PreparedFood"), f => Vector3.Distance(f.transform.position, Vector3.zero) < 1);
+        Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("PreparedFood"), f => Vector3.Distance(f.transform.position, new Vector3()) < 1);
         Run("wait 2");
         Assert.False(result.enabled);
     }
@@ -78,7 +78,7 @@ public class GrillTests : KitchenTest
         Assert.Equal(0, Script<GameManager>("GameManager").score);
         Assert.Equal("topbun", Holder.currentOrder.Last());
         Run("wait 1");
-        Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("PreparedFood"), f => Vector3.Distance(f.transform.position, Vector3.zero) < 1);
+        Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("PreparedFood"), f => Vector3.Distance(f.transform.position, new Vector3()) < 1);
     }
 
     [Fact]
