@@ -35,22 +35,20 @@ namespace UnityEngine
 
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            Instantiate(original, position, rotation, null);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        // The scripts only ever instantiate and destroy whole game objects.
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent = null)
         {
-            GameObject clone = Engine.Clone(original as GameObject ?? ((Component)(Object)original).gameObject);
+            GameObject clone = Engine.Clone(original);
             clone.transform.SetParent(parent);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Engine.Wake(clone);
-            return original is GameObject ? (T)(Object)clone : (T)(Object)clone.GetComponent(original.GetType());
+            return clone;
         }
 
-        public static void Destroy(Object obj, float t = 0)
+        public static void Destroy(GameObject obj, float t = 0)
         {
-            Engine.ScheduleDestroy(obj as GameObject ?? ((Component)obj).gameObject, t);
+            Engine.ScheduleDestroy(obj, t);
         }
 
         public static T FindObjectOfType<T>() where T : Object =>
@@ -114,8 +112,6 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-
-        internal Component GetComponent(System.Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public bool CompareTag(string value) => tag == value;
 

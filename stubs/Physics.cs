@@ -145,12 +145,13 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider> live = Colliders();
+            List<bool> bodies = live.Select(c => c.HasBody()).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
             {
                 for (int j = i + 1; j < live.Count; j++)
                 {
-                    if ((live[i].HasBody() || live[j].HasBody()) && live[i].bounds.Meets(live[j].bounds))
+                    if ((bodies[i] || bodies[j]) && live[i].bounds.Meets(live[j].bounds))
                     {
                         now.Add((live[i], live[j]));
                     }
