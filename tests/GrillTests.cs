@@ -6,10 +6,6 @@ using Xunit;
 // The grill, the check button and the test patty.
 public class GrillTests : KitchenTest
 {
-    // A patty from the station cooked on both sides on the grill.
-    static void CookPatty() =>
-        Run("wait 1", "move \"Patty(Clone)\" -5 0.2 0", "wait 5.1", "turn \"Patty Controller\" 0 0 180", "wait 5.1");
-
     [Fact]
     public void PattyCooksSideBySideAndSizzlesOnTheGrill()
     {

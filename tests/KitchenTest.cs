@@ -20,5 +20,9 @@ public abstract class KitchenTest
 
     protected static T Script<T>(string name) => Kitchen.Named(name).GetComponent<T>();
 
+    // A patty from the station cooked on both sides on the grill.
+    protected static void CookPatty() =>
+        Run("wait 1", "move \"Patty(Clone)\" -5 0.2 0", "wait 5.1", "turn \"Patty Controller\" 0 0 180", "wait 5.1");
+
     protected static OrderHolder Holder => Script<OrderHolder>("OrderHolder");
 }

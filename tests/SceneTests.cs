@@ -54,7 +54,7 @@ public class SceneTests : KitchenTest
     [Fact]
     public void FuserPutsTheStackedIngredientsUnderOneBurger()
     {
-        Run("wait 1", "move \"Patty(Clone)\" -5 0.2 0", "wait 5.1", "turn \"Patty Controller\" 0 0 180", "wait 5.1");
+        CookPatty();
         Run("move \"Bun_Bottom(Clone)\" 0 0 0", "move \"Patty Controller_patty_cooked\" 0 0 0", "move \"Cheese(Clone)\" 0 0 0",
             "move \"Bun_Top(Clone)\" 0 0 0", "active Fuser true", "wait 0.1");
         Transform burger = Kitchen.Named("Burger").transform;
