@@ -49,7 +49,7 @@ public static class Kitchen
         GameObject tomato = Solid(Engine.Prefab("Tomato"), 0.5f, 0.5f, 0.5f);
         tomato.tag = "SliceableFood";
         GameObject whole = Make("TomatoWhole", tomato);
-        Box<Collider>(whole, 0.5f, 0.5f, 0.5f, true);
+        Box<Collider>(whole, 0.4f, 0.4f, 0.4f, true);
         Add<SliceFood>(whole, "chopped", slice);
         Station("Tomato", 4.5f, tomato);
 

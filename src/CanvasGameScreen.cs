@@ -26,7 +26,7 @@ public class CanvasGameScreen : MonoBehaviour
         // updating and the log repeats every frame.
         if (time > 0)
         {
-            time -= Time.deltaTime;
+            time = Mathf.Max(time - Time.deltaTime, 0);
             DisplayTime(time);
         } else
         {

@@ -219,5 +219,7 @@ public class CollisionDetection : MonoBehaviour
                 Destroy(col.gameObject, 1); // Destroy object but add delay
             }
         }
+        // Destroyed food sends no exit, so the working order is emptied with the plate.
+        orderHolder.workingOrder.Clear();
     }
 }

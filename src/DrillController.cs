@@ -23,11 +23,13 @@ public class DrillController : MonoBehaviour
     void ReleaseTarget()
     {
         rotateEnable = false;
-        // Needs a held target. It hands the target back to physics and unparents it before the
-        // reference is cleared.
-        targetObj.GetComponent<Rigidbody>().isKinematic = false;
-        targetObj.transform.parent=null;
-        targetObj = null;
+        // A held target is handed back to physics and unparented before the reference is cleared.
+        if (targetObj != null)
+        {
+            targetObj.GetComponent<Rigidbody>().isKinematic = false;
+            targetObj.transform.parent=null;
+            targetObj = null;
+        }
     }
 
     public void Activate()
@@ -42,13 +44,13 @@ public class DrillController : MonoBehaviour
 
     void Update()
     {
-        // Looks for a target only while the drill is empty, using a 0.3-unit ray along world
-        // forward from m_topPos. Only "Food" tagged objects are taken.
+        // Looks for a target only while the drill is empty, using a 0.3-unit ray along the
+        // forward of m_topPos. Only "Food" tagged objects are taken.
         if (targetObj == null)
         {
             Vector3 rayStart = m_topPos.transform.position;
-            Ray ray = new Ray(rayStart, Vector3.forward);
-            Debug.DrawRay(rayStart, Vector3.forward * rayDistance, Color.red);
+            Ray ray = new Ray(rayStart, m_topPos.transform.forward);
+            Debug.DrawRay(rayStart, m_topPos.transform.forward * rayDistance, Color.red);
             RaycastHit hit;
 
             if (Physics.Raycast(ray, out hit, rayDistance))

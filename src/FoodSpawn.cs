@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Spawns myPrefab once at start and again when a food object stops touching this spawner, at most
-/// once per arming.
+/// once per arming, or on arming when no food is left on it.
 /// </summary>
 public class FoodSpawn : MonoBehaviour
 {
@@ -55,6 +55,14 @@ public class FoodSpawn : MonoBehaviour
 
             TimerCount();
             time = 0;
+            // Food taken while disarmed left no exit to spawn from.
+            Bounds station = GetComponent<Collider>().bounds;
+            if (!System.Array.Exists(Physics.OverlapBox(station.center, station.extents, transform.rotation),
+                c => c.CompareTag("SliceableFood") || c.CompareTag("Food") || c.CompareTag("PreparedFood")))
+            {
+                Instantiate(myPrefab, gameObject.transform.position, Quaternion.identity);
+                respawnTimer = false;
+            }
         }
 
     }

@@ -42,6 +42,15 @@ public class KnifeSpawn : MonoBehaviour
 
             TimerCount();
             timeKnife = 0;
+            // A knife taken while disarmed left no exit to spawn from, so an empty stand is
+            // refilled.
+            Bounds stand = GetComponent<Collider>().bounds;
+            if (!System.Array.Exists(Physics.OverlapBox(stand.center, stand.extents, transform.rotation),
+                c => c.CompareTag("Knife")))
+            {
+                Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.Euler(0, 0, 0));
+                respawnTimerKnife = false;
+            }
         }
 
     }

@@ -137,6 +137,14 @@ public class RatBehavior : MonoBehaviour
 
     private void MoveToFood()
     {
+        // Food destroyed or picked up by another rat meanwhile is given up, and patrolling
+        // resumes.
+        if (currentFood == null || !currentFood.GetComponent<Collider>().enabled)
+        {
+            currentState = RatState.MovingToWaypoint;
+            return;
+        }
+
         // Aims half a unit below the food, so the rat arrives under it rather than at its centre.
         Vector3 foodPos = currentFood.position - foodOffset;
 
@@ -152,8 +160,6 @@ public class RatBehavior : MonoBehaviour
         if (Vector3.Distance(transform.position, foodPos) <= minInteractionDistance)
         {
             PickUpFood();
-            // If the food was destroyed meanwhile, currentFood becomes a destroyed object and the
-            // next frame's access throws.
             currentState = RatState.CarryingFoodBack;
         }
     }
@@ -209,10 +215,13 @@ public class RatBehavior : MonoBehaviour
 
     private void DropFood()
     {
-        // Reverses PickUpFood in full; clearing currentFood means a second drop would throw.
-        currentFood.transform.SetParent(null);
-        currentFood.GetComponent<Rigidbody>().isKinematic = false;
-        currentFood.GetComponent<Collider>().enabled = true;
+        // Reverses PickUpFood in full, unless the food was destroyed while carried.
+        if (currentFood != null)
+        {
+            currentFood.transform.SetParent(null);
+            currentFood.GetComponent<Rigidbody>().isKinematic = false;
+            currentFood.GetComponent<Collider>().enabled = true;
+        }
         currentFood = null;
     }
 }

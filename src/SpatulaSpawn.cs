@@ -11,8 +11,8 @@ public class SpatulaSpawn : MonoBehaviour
         Debug.Log("spawn ready");
         if(other.gameObject.CompareTag("Spatula"))
         {
-            // A new spatula appears only when one leaves the stand while the half-second window is
-            // open.
+            // A new spatula appears when one leaves the stand while the half-second window is open,
+            // or when the window opens on an empty stand.
             if (respawnTimerSpatula == true) 
             {
                 Instantiate(mySpatulaPrefab, gameObject.transform.position, Quaternion.Euler(0, 0, -90));
@@ -41,6 +41,14 @@ public class SpatulaSpawn : MonoBehaviour
         {
             TimerCount();
             timeSpatula = 0f;
+            // A spatula taken while the window was shut left no exit to spawn from.
+            Bounds stand = GetComponent<Collider>().bounds;
+            if (!System.Array.Exists(Physics.OverlapBox(stand.center, stand.extents, transform.rotation),
+                c => c.CompareTag("Spatula")))
+            {
+                Instantiate(mySpatulaPrefab, gameObject.transform.position, Quaternion.Euler(0, 0, -90));
+                respawnTimerSpatula = false;
+            }
         }
     }
 

@@ -28,8 +28,9 @@ public class SqueezeBottle : MonoBehaviour
         }
 
         ketchupParticles.Play();
-        // Each press starts its own one-second stop, so an earlier press can end the spray of a
-        // later one early.
+        // A new press cancels the earlier press's stop, so the spray lasts a second from the last
+        // press.
+        StopAllCoroutines();
         StartCoroutine(StopParticlesAfterDelay(1f));
     }
 

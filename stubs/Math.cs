@@ -157,6 +157,8 @@ namespace UnityEngine
     {
         public static int FloorToInt(float f) => (int)System.Math.Floor(f);
 
+        public static float Max(float a, float b) => a > b ? a : b;
+
         public static float Clamp01(float value) => value < 0 ? 0 : value > 1 ? 1 : value;
     }
 

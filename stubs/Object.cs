@@ -170,9 +170,21 @@ namespace UnityEngine
             Engine.Schedule(this, Engine.Run(this, methodName), time);
         }
 
+        internal int coroutineRun;
+
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.Resume(this, routine);
+            Engine.Resume(this, routine, coroutineRun);
+        }
+
+        // Ends the coroutines started so far; Invokes go on.
+        public void StopAllCoroutines() => coroutineRun++;
+    }
+
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 
@@ -205,9 +217,11 @@ namespace UnityEngine
 
         internal Transform root => parentTransform == null ? this : parentTransform.root;
 
+        // A destroyed transform throws, as Unity's does.
         public Vector3 position
         {
-            get => parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
+            get => destroyed ? throw new MissingReferenceException("The Transform has been destroyed but you are still trying to access it.")
+                : parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
             set => localPosition = parentTransform == null ? value
                 : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
         }

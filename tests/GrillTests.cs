@@ -75,6 +75,7 @@ public class GrillTests : KitchenTest
         Assert.Equal("topbun", Holder.currentOrder.Last());
         Run("wait 1");
         Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("PreparedFood"), f => Vector3.Distance(f.transform.position, new Vector3()) < 1);
+        Assert.Empty(Holder.workingOrder);
     }
 
     [Fact]

@@ -45,6 +45,10 @@ public class OrderJobTests : KitchenTest
         cheese.transform.position = new UnityEngine.Vector3(0, 0, -2);
         Run("wait 0.1");
         Assert.Equal(new[] { "bottombun", "topbun", "lettuce", "onion", "pickle" }, Holder.workingOrder);
+
+        // Taken before the station rearms: it refills once it does.
+        Run("move \"Cheese(Clone)\" 0 0 -3", "wait 0.5");
+        Assert.Equal("(-1.50, 0.00, 3.00)", Kitchen.Named("Cheese(Clone)").transform.position.ToString());
     }
 
     [Fact]
@@ -69,6 +73,9 @@ public class OrderJobTests : KitchenTest
         Assert.Contains("Score: Score: 3", Run("show"));
         Run("set GameScreen time 0.1", "wait 0.2");
         Assert.Contains("TIMES UP", log);
+        // The last step takes more than is left, and the timer stops at zero.
+        Run("set GameScreen time 0.01", "wait 0.1");
+        Assert.Contains("Timer: 00:00", Run("show"));
     }
 
     [Fact]

@@ -61,6 +61,21 @@ public class RatTests : KitchenTest
     }
 
     [Fact]
+    public void RatWhoseFoodIsSlicedAwayWalksOn()
+    {
+        Run("wait 5.5");
+        GameObject rat = Rats().Single();
+        GameObject tomato = Kitchen.Named("Tomato(Clone)");
+        Move("Tomato(Clone)", rat.transform.position + rat.transform.forward * 2.8f);
+        Move("Knife(Clone)", tomato.transform.position);
+        Assert.True(tomato == null);
+        Vector3 seen = rat.transform.position;
+        Run("wait 0.1");
+        Assert.NotEqual(seen, rat.transform.position);
+        Assert.DoesNotContain(log, l => l.Contains("Exception"));
+    }
+
+    [Fact]
     public void BulletKillsTheRatItHits()
     {
         Run("wait 5.04");

@@ -22,6 +22,10 @@ public class ToolTests : KitchenTest
         Assert.Equal("(3.00, 0.00, -2.00)", second.transform.position.ToString());
         Run("set \"Knife(Clone)\" isGrabbed true", "wait 0.1");
         Assert.Equal(RigidbodyConstraints.None, second.GetComponent<Rigidbody>().constraints);
+
+        // Taken before the stand rearms: it refills once it does.
+        Run("move \"Knife(Clone)\" 3 0 1", "wait 0.5");
+        Assert.Equal("(3.00, 0.00, -2.00)", Kitchen.Named("Knife(Clone)").transform.position.ToString());
     }
 
     [Fact]
@@ -60,6 +64,10 @@ public class ToolTests : KitchenTest
         GameObject second = Kitchen.Named("Spatula(Clone)");
         Assert.NotSame(first, second);
         Assert.Equal(RigidbodyConstraints.None, second.GetComponent<Rigidbody>().constraints);
+
+        // Taken before the stand rearms: it refills once it does.
+        Run("move \"Spatula(Clone)\" 6 0 0", "wait 0.5");
+        Assert.Equal("(5.00, 0.00, -2.00)", Kitchen.Named("Spatula(Clone)").transform.position.ToString());
     }
 
     [Fact]
@@ -87,6 +95,13 @@ public class ToolTests : KitchenTest
         Assert.DoesNotContain("drill", Run("show"));
         Assert.Null(patty.transform.parent);
         Assert.False(patty.GetComponent<Rigidbody>().isKinematic);
+
+        // Letting go of an empty drill, then a turned drill taking food ahead of its tip.
+        Run("call Drill Deactivate", "turn Drill 0 90 0");
+        Assert.DoesNotContain(log, l => l.Contains("Exception"));
+        patty.transform.position = new Vector3(-2.05f, 1, -6);
+        Run("wait 0.1");
+        Assert.Equal(("Origin", "(-2.50, 2.00, -6.00)"), (patty.transform.parent?.name, patty.transform.position.ToString()));
     }
 
     [Fact]
