@@ -22,9 +22,8 @@ public class CanvasOrderScreen : MonoBehaviour
         }
        // Each pattern includes the newline, so every bun and patty line is removed from the
        // display.
-       string orderString2= orderString.Replace("bottombun\n", "");
-        string orderString3 = orderString2.Replace("patty\n", "");
-        string orderString4 = orderString3.Replace("topbun\n", "");
-        orderText.text = orderString4;
+        orderText.text = orderString.Replace("bottombun\n", "")
+            .Replace("patty\n", "")
+            .Replace("topbun\n", "");
     }
 }

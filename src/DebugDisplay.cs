@@ -34,7 +34,7 @@ public class DebugDisplay : MonoBehaviour
     {
         if (type == LogType.Log)
         {
-            string[] splitString = logString.Split(char.Parse(":"));
+            string[] splitString = logString.Split(':');
             string logCategory = splitString[0];
             string logContent = splitString.Length > 1 ? splitString[1]: "";
             if(debugLogs.ContainsKey(logCategory))

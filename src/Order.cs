@@ -18,12 +18,11 @@ public class Order
     /// </summary>
     static Order()
     {
-        List<string> tempToppings = new List<string>();
-        tempToppings.Add("cheese");
-        tempToppings.Add("pickle");
-        tempToppings.Add("onion");
-        tempToppings.Add("tomato");
-        Toppings = tempToppings;
+        Toppings = new List<string>();
+        Toppings.Add("cheese");
+        Toppings.Add("pickle");
+        Toppings.Add("onion");
+        Toppings.Add("tomato");
     }
 
     public Order()

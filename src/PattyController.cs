@@ -68,12 +68,10 @@ public class PattyController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 startBottomSide = spawnPosition.position;
-        Vector3 startTopSide = spawnPosition.position;
         // A hit on the up ray adds to topSideTimer and the down ray to bottomSideTimer. Keep that
         // pairing if the rays or meshes change.
-        Ray rayBottomSide = new Ray(startBottomSide, spawnPosition.up);
-        Ray rayTopSide = new Ray(startTopSide, -spawnPosition.up);
+        Ray rayBottomSide = new Ray(spawnPosition.position, spawnPosition.up);
+        Ray rayTopSide = new Ray(spawnPosition.position, -spawnPosition.up);
         Debug.DrawRay(spawnPosition.position, spawnPosition.up * rayDistance, Color.red);
         Debug.DrawRay(spawnPosition.position, -spawnPosition.up * rayDistance, Color.red);
 

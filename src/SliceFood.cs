@@ -57,11 +57,9 @@ public class SliceFood : MonoBehaviour
                     Vector3 offset1 = new Vector3(.5f, 0f, 0f);
                     Vector3 offset2 = new Vector3(-.5f, 0, 0f);
                     Debug.Log("spawned 1");
-                    GameObject choppedSlice1 = Instantiate(chopped, spawnPosition + offset1, 
-                                                           Quaternion.identity);
+                    Instantiate(chopped, spawnPosition + offset1, Quaternion.identity);
                     Debug.Log("spawned 2");
-                    GameObject choppedSlice2 = Instantiate(chopped, spawnPosition + offset2, 
-                                                           Quaternion.identity);
+                    Instantiate(chopped, spawnPosition + offset2, Quaternion.identity);
                     // Closing the window blocks a second cut before this object is gone.
                     cutTimer = false;
                     Destroy(gameObject.transform.parent.gameObject);
