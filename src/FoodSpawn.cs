@@ -37,7 +37,7 @@ public class FoodSpawn : MonoBehaviour
 
     void Start()
     {
-        Instantiate(myPrefab, gameObject.transform.position + new Vector3(0, 0, 0), Quaternion.identity);
+        Instantiate(myPrefab, gameObject.transform.position, Quaternion.identity);
     }
 
     // Update is called once per frame

@@ -16,7 +16,7 @@ public class KnifeSpawn : MonoBehaviour
         Debug.Log("spawn ready");
         if (other.gameObject.CompareTag("Knife") && respawnTimerKnife == true)
         {
-            Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.Euler(0, 0, 0));
+            Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.identity);
 
             respawnTimerKnife = false;
         }
@@ -24,7 +24,7 @@ public class KnifeSpawn : MonoBehaviour
 
     void Start()
     {
-        Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.Euler(0, 0, 0));
+        Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -48,7 +48,7 @@ public class KnifeSpawn : MonoBehaviour
             if (!System.Array.Exists(Physics.OverlapBox(stand.center, stand.extents, transform.rotation),
                 c => c.CompareTag("Knife")))
             {
-                Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.Euler(0, 0, 0));
+                Instantiate(myKnifePrefab, gameObject.transform.position, Quaternion.identity);
                 respawnTimerKnife = false;
             }
         }

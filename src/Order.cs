@@ -67,7 +67,6 @@ public class Order
 
         workingOrder.Clear();
         Debug.Log("order has been reset");
-        return;
     }
 
     // Checks the order strings
