@@ -5,13 +5,13 @@ public class AssemblyCollisionDetection : MonoBehaviour
 {
     public List<string> currentOrder;
     public List<string> workingOrder;
-    Order Order;
+    Order order;
 
     string orderIngredients = "";
     // Start is called before the first frame update
     void Start()
     {
-            Order = new Order(currentOrder,workingOrder);
+            order = new Order(currentOrder,workingOrder);
         Debug.Log("working");
     }
 

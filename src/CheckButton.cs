@@ -9,7 +9,7 @@ public class CheckButton : MonoBehaviour
     public CanvasGameScreen canvasGameScreen;
     public Text text;
     public GameObject bBox;
-    Order Order;
+    Order order;
     OrderHolder orderHolder;
     private CanvasOrderScreen canvas;
     
@@ -18,7 +18,7 @@ public class CheckButton : MonoBehaviour
     {
         // Hidden until a result is shown.
         text.enabled = false;
-        Order = new Order();
+        order = new Order();
         orderHolder = FindObjectOfType<OrderHolder>();
         canvasGameScreen = FindObjectOfType<CanvasGameScreen>();
         canvas = FindObjectOfType<CanvasOrderScreen>();
@@ -33,14 +33,14 @@ public class CheckButton : MonoBehaviour
             Debug.Log("your order was good!");
             gm.score += 1;
             canvasGameScreen.UpdateScore(gm.score);
-            StartCoroutine(ShowImageAndTextForThreeSeconds(Color.green, "Order was good! :)"));
+            StartCoroutine(ShowTextForThreeSeconds(Color.green, "Order was good! :)"));
             // The order is reset only after a correct check, then the order screen is redrawn from
             // the new lists.
             Order.ResetOrder(orderHolder.currentOrder, orderHolder.workingOrder);
             canvas.ShowOrderOnScreen();
         } else {
             Debug.Log("something wasn't right. try again.");
-            StartCoroutine(ShowImageAndTextForThreeSeconds(Color.red, "Order was not good :( try again."));
+            StartCoroutine(ShowTextForThreeSeconds(Color.red, "Order was not good :( try again."));
         }
          Debug.Log("Button Pressed");
         
@@ -48,9 +48,9 @@ public class CheckButton : MonoBehaviour
         bBox.GetComponent<CollisionDetection>().DeleteAllFood();
      }
 
-    IEnumerator ShowImageAndTextForThreeSeconds(Color bgColor, string resultText)
+    IEnumerator ShowTextForThreeSeconds(Color textColor, string resultText)
     {
-        text.color = bgColor;
+        text.color = textColor;
         text.text = resultText;
         text.enabled = true;
 

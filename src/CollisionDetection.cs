@@ -13,14 +13,14 @@ public class CollisionDetection : MonoBehaviour
     // Variables 
     string orderIngredients = "";
     private OrderHolder orderHolder;
-    private Order Order;
+    private Order order;
     private CanvasOrderScreen canvas;
 
     void Start()
     {
         //finds order screen and sets order
         canvas = FindObjectOfType<CanvasOrderScreen>();
-        Order = new Order();
+        order = new Order();
         orderHolder = FindObjectOfType<OrderHolder>();
     }
 

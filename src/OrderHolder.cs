@@ -10,10 +10,10 @@ public class OrderHolder : MonoBehaviour
     public List<string> currentOrder;
     public List<string> workingOrder;
 
-    private Order Order;
+    private Order order;
 
     void Start()
     {
-        Order = new Order(currentOrder, workingOrder);
+        order = new Order(currentOrder, workingOrder);
     }
 }

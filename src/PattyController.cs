@@ -44,13 +44,13 @@ public class PattyController : MonoBehaviour
     void Start()
     {
         // A 180° turn around z. Only the top half-cooked and bottom half-burnt meshes use it.
-        Quaternion rotHalfCooked = Quaternion.Euler(0, 0, 180);
+        Quaternion rotUpsideDown = Quaternion.Euler(0, 0, 180);
 
         raw = Instantiate(rawPatty, spawnPosition.position, Quaternion.identity, transform);
-        topHalfCooked = Instantiate(halfCookedPatty, spawnPosition.position, rotHalfCooked, transform);
+        topHalfCooked = Instantiate(halfCookedPatty, spawnPosition.position, rotUpsideDown, transform);
         bottomHalfCooked = Instantiate(halfCookedPatty, spawnPosition.position, Quaternion.identity, transform);
         topHalfBurnt = Instantiate(halfBurntPatty, spawnPosition.position, Quaternion.identity, transform);
-        bottomHalfBurnt = Instantiate(halfBurntPatty, spawnPosition.position, rotHalfCooked, transform);
+        bottomHalfBurnt = Instantiate(halfBurntPatty, spawnPosition.position, rotUpsideDown, transform);
         cooked = Instantiate(cookedPatty, spawnPosition.position, Quaternion.identity, transform);
         burnt = Instantiate(burntPatty, spawnPosition.position, Quaternion.identity, transform);
 
