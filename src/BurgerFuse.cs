@@ -7,10 +7,10 @@ public class BurgerFuse : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        List<string> orderString = FindObjectOfType<OrderHolder>().workingOrder;
-        for (int i = 0; i < orderString.Count; i++)
+        List<string> workingOrder = FindObjectOfType<OrderHolder>().workingOrder;
+        for (int i = 0; i < workingOrder.Count; i++)
         {
-            string ingredientName = orderString[i];
+            string ingredientName = workingOrder[i];
             Transform ingredientTransform = GetIngredientTransform(ingredientName);
             if (ingredientTransform != null)
             {
